@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class ButtonCancel : MonoBehaviour
+{
+    void Start()
+    {
+        gameObject.GetComponent<UIButtonSound>().volume = MyDefine.volumn;
+    }
+
+    void OnClick()
+    {
+        if(MyDefine.stoped)
+        {
+            MyDefine.stoped = false;
+        }
+        // Closes the panel holding this button, unpausing first if paused.
+        Destroy(gameObject.transform.parent.gameObject);
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ButtonReplay : MonoBehaviour {
+
+	void Start () {
+		gameObject.GetComponent<UIButtonSound>().volume = MyDefine.volumn;
+	}
+
+	void OnClick()
+	{
+		Application.LoadLevel("Tank War");
+		MyDefine.stoped = false;
+	}
+}
