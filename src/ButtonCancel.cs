@@ -14,6 +14,7 @@ public class ButtonCancel : MonoBehaviour
             MyDefine.stoped = false;
         }
         // Closes the panel holding this button, unpausing first if paused.
+        Time.timeScale = 1;
         Destroy(gameObject.transform.parent.gameObject);
     }
 }

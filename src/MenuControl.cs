@@ -59,6 +59,7 @@ public class ButtonTankList : MonoBehaviour {
 
 	void OnClick()
 	{
+		GameObject.Find("DealButtons").GetComponent<DealButtons>().SetID(id);
 	}
 }
 
