@@ -52,12 +52,7 @@ public class GameTests
     [Fact]
     public void EnemiesTurnToTheTankMoveAndFire()
     {
-        Play.Start("Tank War", () =>
-        {
-            Save(circle: 4, wave: 1, remain: 2);
-            MyDefine.isLoadSavedGame = true;
-            MyDefine.loadGameID = 2;
-        });
+        StartSavedGame(circle: 4, remain: 2);
         Assert.Contains(GameObject.FindGameObjectsWithTag("Enemy"), e => e.GetComponent<EnemyBoss>() != null);
         Play.Run("wait 1.4");
         Vector3 tank = GameObject.Find("Tank(Clone)").transform.position;
@@ -115,19 +110,18 @@ public class GameTests
     public void WavesFollowEachOtherThroughTheCircles()
     {
         Play.Start("Tank War");
-        bool bossInCircleOne = false, bossInCircleTwo = false;
+        var bosses = new bool[5];
         while (Play.Control.circle < 5)
         {
+            // wave is already the next one: wave 1 means the last wave of the circle before.
             int circle = Play.Control.circle, wave = Play.Control.wave;
-            bool boss = GameObject.FindGameObjectsWithTag("Enemy").Any(e => e.GetComponent<EnemyBoss>() != null);
-            bossInCircleOne |= boss && circle == 1 && wave > 1;
-            bossInCircleTwo |= boss && (circle == 2 && wave > 1 || circle == 3 && wave == 1);
+            bosses[wave == 1 ? circle - 1 : circle] |= GameObject.FindGameObjectsWithTag("Enemy").Any(e => e.GetComponent<EnemyBoss>() != null);
             ClearWave();
             Assert.Equal(wave == 8 ? 1 : wave + 1, Play.Control.wave);
             Assert.Equal(wave == 8 ? circle + 1 : circle, Play.Control.circle);
         }
-        Assert.False(bossInCircleOne);
-        Assert.True(bossInCircleTwo);
+        Assert.False(bosses[1]);
+        Assert.True(bosses[2]);
 
         ClearWave();
         GameObject one = GameObject.FindGameObjectsWithTag("Enemy")[0];
@@ -355,6 +349,17 @@ public class GameTests
         {
             PlayerPrefs.SetInt(pair.Item1, pair.Item2);
         }
+    }
+
+    // Starts "Tank War" from save slot 2 at the first wave of the circle, as the load button does.
+    internal static void StartSavedGame(int circle, int remain)
+    {
+        Play.Start("Tank War", () =>
+        {
+            Save(circle, 1, remain);
+            MyDefine.isLoadSavedGame = true;
+            MyDefine.loadGameID = 2;
+        });
     }
 
     // Clears the wave being fought, as if every enemy in it had been killed.

@@ -67,12 +67,7 @@ public class RuleTests
     [Fact]
     public void BossSlowsWithEachHitAndFallsOnTheFifth()
     {
-        Play.Start("Tank War", () =>
-        {
-            GameTests.Save(circle: 4, wave: 1, remain: 2);
-            MyDefine.isLoadSavedGame = true;
-            MyDefine.loadGameID = 2;
-        });
+        GameTests.StartSavedGame(circle: 4, remain: 2);
         EnemyBoss boss = Play.Get<EnemyBoss>("EnemyBoss(Clone)");
         Play.Run("wait 3");
         for (int hit = 1; hit <= 5; hit++)
