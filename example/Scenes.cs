@@ -184,6 +184,7 @@ public static class Scenes
         tank = O("Tank", null, "MyTank", typeof(Tank), typeof(SceneControl), typeof(Rigidbody), typeof(AudioSource), typeof(Animation), typeof(Collider));
         tank.GetComponent<Rigidbody>().drag = 5;
         Tank player = tank.GetComponent<Tank>();
+        player.life = 22;
         player.fire_positon = Gun(tank).transform;
         player.bullet = bullet.GetComponent<Rigidbody>();
         player.gameOverPanel = gameOver;
@@ -193,6 +194,8 @@ public static class Scenes
         At(O("MissalPosLeft", tank, null), -1.5f, 1, 0);
         At(O("MissalPosRight", tank, null), 1.5f, 1, 0);
         SceneControl sc = tank.GetComponent<SceneControl>();
+        sc.circle = 1;
+        sc.wave = 1;
         sc.enemy = Enemy("Enemy", "Tank01", typeof(Enemy), parts);
         sc.enemyBos = Enemy("EnemyBoss", "Tank_Boss", typeof(EnemyBoss), parts);
         sc.ratePanel = ratePanel;

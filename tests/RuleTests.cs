@@ -65,6 +65,17 @@ public class RuleTests
     }
 
     [Fact]
+    public void CancellingTheLoadPanelStillStartsAPlayableTank()
+    {
+        Play.Start("menu");
+        Play.Run("click ButtonLoadGame", "click ButtonCancel", "click ButtonRank1", "wait 0.5", "click ButtonStart", "wait 0.1");
+        Assert.Equal(22, Play.Tank.life);
+        Assert.Equal(1, Play.Control.circle);
+        Play.Run("drag SteerWheel 0 40", "wait 1");
+        Assert.True(GameObject.Find("Tank(Clone)").transform.position.z > 5);
+    }
+
+    [Fact]
     public void BossSlowsWithEachHitAndFallsOnTheFifth()
     {
         GameTests.StartSavedGame(circle: 4, remain: 2);
