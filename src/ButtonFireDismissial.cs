@@ -195,8 +195,8 @@ public class ButtonFireDismissial : MonoBehaviour {
 				fireButton.isEnabled = false;
 				timePassed = 0;
 
-				//send the missal
-				if(isLeft)
+				//send the missal, the other one if this turn's slot is empty
+				if((isLeft && missalLeft != null) || missalRight == null)
 				{
 					if(missalLeft != null)
 					{

@@ -134,10 +134,11 @@ public class Enemy : MonoBehaviour
         //---map---
         disMap = Vector3.Distance(MyTankTransform_.position, mTransform.position);
         length = disMap * 0.625f;
+        Quaternion tankRotation = MyTankTransform_.rotation;
         yOldAngle = MyTankTransform_.eulerAngles.y;//record the we angle
         MyTankTransform_.LookAt(mTransform);
         yTarget = MyTankTransform_.eulerAngles.y;
-        MyTankTransform_.eulerAngles = new Vector3(0, yOldAngle, 0);
+        MyTankTransform_.rotation = tankRotation;
         theAngle = yTarget - yOldAngle;
         xPos = length * Mathf.Sin(0.017453f * theAngle);
         yPos = length * Mathf.Cos(0.017453f * theAngle);

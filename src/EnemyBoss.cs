@@ -14,7 +14,7 @@ public class EnemyBoss : MonoBehaviour{
 	protected GameObject particleGunSmoke;
 	
 	int WalkStrightDis = 40;
-	int bulletSpeed = 23;
+	int bulletSpeed = 25;
 	
 	int strightFramesFar;
 	public int addLifeNum;
@@ -104,7 +104,6 @@ public class EnemyBoss : MonoBehaviour{
 		
 		countFrame = 0;
 		countFrame1 = 0;
-		bulletSpeed = 25;
 		
 		WalkStrightDis = 40 + Random.Range (-10, 10);
 		
@@ -157,10 +156,11 @@ public class EnemyBoss : MonoBehaviour{
 		disMap = Vector3.Distance (MyTankTransform_.position, mTransform.position);
 		length = disMap * 0.625f;
 		
+		Quaternion tankRotation = MyTankTransform_.rotation;
 		yOldAngle=MyTankTransform_.eulerAngles.y;
 		MyTankTransform_.LookAt (mTransform);//使对方的坦克跟自己
 		yTarget=MyTankTransform_.eulerAngles.y;//其y角度
-		MyTankTransform_.eulerAngles=new Vector3(0,yOldAngle,0);//恢复其角度
+		MyTankTransform_.rotation = tankRotation;//恢复其角度
 		theAngle = yTarget - yOldAngle;
 		
 		xPos = length * Mathf.Sin(0.017453f * theAngle);

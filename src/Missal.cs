@@ -84,10 +84,11 @@ public class Missal : MonoBehaviour {
 		disMap = Vector3.Distance (MyTankTransform_.position, mTransform.position);
 		length = disMap * 0.625f;
 		
+		Quaternion tankRotation = MyTankTransform_.rotation;
 		yOldAngle = MyTankTransform_.eulerAngles.y;
 		MyTankTransform_.LookAt(mTransform);
 		yTarget = MyTankTransform_.eulerAngles.y;
-		MyTankTransform_.eulerAngles = new Vector3(0, yOldAngle, 0);
+		MyTankTransform_.rotation = tankRotation;
 		
 		theAngle = yTarget - yOldAngle;
 		
@@ -167,6 +168,8 @@ public class Missal : MonoBehaviour {
 			gameObject.GetComponent<Renderer>().enabled = false;
 			
 			gameObject.GetComponent<Collider>().enabled = false;
+			// Update stops, or it would restart the explosion sound; isFire stays for the enemy hit.
+			enabled = false;
 		
 			if(pointTransform != null) {
 				Destroy(pointTransform.gameObject);

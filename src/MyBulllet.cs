@@ -50,13 +50,14 @@ public class MyBulllet : MonoBehaviour {
 		//动态计算那条直线的长度
 		length = disMap * 0.625f;
    
+        Quaternion tankRotation = MyTankTransform_.rotation;
         yOldAngle = MyTankTransform_.eulerAngles.y;
 
         MyTankTransform_.LookAt(mTransform);
 
         yTarget = MyTankTransform_.eulerAngles.y;
 
-        MyTankTransform_.eulerAngles = new Vector3(0, yOldAngle, 0);
+        MyTankTransform_.rotation = tankRotation;
 
         theAngle = yTarget - yOldAngle;
 		

@@ -335,10 +335,9 @@ public class Tank : MonoBehaviour
             life = fullLife;
         }
         uiprogreeebar.sliderValue = life * 1.0f / fullLife;
-        // At exactly 2, o1 exists because that value is only reached by healing from 1 or 0, where
-        // smoke was created. Any other result removes the smoke and the game-over panel if
-        // present.
-        if (life == 2)
+        // At exactly 2 the smoke, if any (a loaded game has none), is set back to its size at 2.
+        // Any other result removes the smoke and the game-over panel if present.
+        if (life == 2 && o1 != null)
         {
             o1.GetComponent<ParticleSystem>().startSize = 10000;
         }

@@ -56,12 +56,12 @@ public class WeiXiuDiaoLuo : MonoBehaviour {
         length =  disMap*0.625f;
 
             // The tank is briefly turned to face the pickup to read the bearing, then restored.
-            // Its x and z rotation are reset to 0.
+            Quaternion tankRotation = MyTankTransform_.rotation;
             yOldAngle = MyTankTransform_.eulerAngles.y;
 
             MyTankTransform_.LookAt(mTransform);
             yTarget = MyTankTransform_.eulerAngles.y;
-            MyTankTransform_.eulerAngles = new Vector3(0, yOldAngle, 0);
+            MyTankTransform_.rotation = tankRotation;
 
             // 0.017453 converts degrees to radians. A bearing of 90 puts the marker length units
             // right of centre.

@@ -62,6 +62,10 @@ public class GameTests
             Vector3 forward = enemy.transform.forward;
             Assert.True(forward.x * toTank.x + forward.z * toTank.z > 0.99f, enemy.name + " does not face the tank");
         }
+        // On a slope: the enemies' radar bearings keep the tank's pitch and roll.
+        GameObject.Find("Tank(Clone)").transform.rotation = Quaternion.Euler(5, 0, 3);
+        Play.Run("wait 0.02");
+        Assert.Equal(new Vector3(5, 0, 3).ToString(), GameObject.Find("Tank(Clone)").transform.eulerAngles.ToString());
         Transform point = GameObject.Find("EnemyPoint(Clone)").transform;
         float distance = Vector3.Distance(tank, GameObject.FindGameObjectsWithTag("Enemy")[0].transform.position);
         Assert.InRange(new Vector3(point.localPosition.x, point.localPosition.y, 0).magnitude, distance * 0.625f - 1, distance * 0.625f + 1);
@@ -254,6 +258,10 @@ public class GameTests
         Play.Run("collide Enemy(Clone) Missal(Clone)");
         Assert.Equal(1, enemy.life);
         Assert.Equal(400, Play.Control.score);
+        AudioSource sound = fired.GetComponent<AudioSource>();
+        sound.isPlaying = false;
+        Play.Run("wait 0.1");
+        Assert.False(sound.isPlaying);
     }
 
     [Fact]

@@ -76,11 +76,35 @@ public class RuleTests
     }
 
     [Fact]
+    public void APickedUpMissileFiresWhenTheOtherSlotIsEmpty()
+    {
+        Play.Start("Tank War", () =>
+        {
+            GameTests.Save(circle: 1, wave: 1, remain: 1);
+            PlayerPrefs.SetInt("missalNum2", 1);
+            PlayerPrefs.SetInt("HightestScore", 14000);
+            MyDefine.isLoadSavedGame = true;
+            MyDefine.loadGameID = 2;
+        });
+        Play.Run("wait 2.1", "click ButtonFireDismissial", "wait 2.1");
+        Play.Tank.addMissal(1);
+        Play.Run("wait 1.1", "click ButtonFireDismissial");
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Missal").Count(m => m.GetComponent<Missal>().isFire));
+    }
+
+    [Fact]
     public void BossSlowsWithEachHitAndFallsOnTheFifth()
     {
         GameTests.StartSavedGame(circle: 4, remain: 2);
         EnemyBoss boss = Play.Get<EnemyBoss>("EnemyBoss(Clone)");
         Play.Run("wait 3");
+        Rigidbody shell = null;
+        for (int i = 0; i < 600 && shell == null; i++)
+        {
+            Play.Run("wait 0.02");
+            shell = GameObject.FindGameObjectsWithTag("EnemyBullet").Select(b => b.GetComponent<Rigidbody>()).FirstOrDefault(b => b.velocity.magnitude < 90);
+        }
+        Assert.Equal(25 + 15, shell.velocity.magnitude, 3);
         for (int hit = 1; hit <= 5; hit++)
         {
             float turn = System.Math.Abs(boss.enemyRotateSpeed);
@@ -137,6 +161,9 @@ public class RuleTests
     public void HealingAboveTwoClearsTheSmoke()
     {
         Play.Start("Tank War");
+        Play.Tank.life = 1;
+        Play.Tank.addLife(1);
+        Assert.Equal(2, Play.Tank.life);
         GameTests.WaitForEnemyShell();
         Play.Tank.life = 2;
         Play.Run("collide Tank(Clone) EnemyBullet(Clone)");
