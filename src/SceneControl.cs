@@ -131,7 +131,7 @@ public class SceneControl : MonoBehaviour
                         }
                     }
                     if (PosIsOk) continue;
-                    rotation1.y = rotation1.y + Random.Range(0, 36) * 10;
+                    rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
                     if (rotation1.y > 360) rotation1.y = rotation1.y - 360;
                     missalAddNum = 0;
                     lifeAddNum = 0;
@@ -306,10 +306,10 @@ public class SceneControl : MonoBehaviour
             int num = 0;
             while (tankNum > 0)
             {
-                disMin = disMin + Random.Range(-8, 9);
+                int dis = disMin + Random.Range(-8, 9);
                 angel = 5 * Mathf.Deg2Rad * Random.Range(0, 72);
-                float newX = thisX + Mathf.Cos(angel) * disMin;
-                float newZ = thisZ + Mathf.Sin(angel) * disMin;
+                float newX = thisX + Mathf.Cos(angel) * dis;
+                float newZ = thisZ + Mathf.Sin(angel) * dis;
                 if (!PositiionIsOk(newX, newZ)) continue;
                 PosIsOk = false;
                 pos2 = new Vector2(newX, newZ);
@@ -319,7 +319,7 @@ public class SceneControl : MonoBehaviour
                 }
                 if (PosIsOk) continue;
                 poss[num++] = pos2;
-                rotation1.y = rotation1.y + Random.Range(0, 36) * 10;
+                rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
                 if (rotation1.y > 360) rotation1.y = rotation1.y - 360;
                 missalAddNum = 0;
                 lifeAddNum = 0;
@@ -332,7 +332,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r1 < 21)
+                        if (missalControl.isUnclocked && r2 < 21)
                         {
                             missalAddNum = 1;
                         }
@@ -342,7 +342,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r1 < 21)
+                        if (missalControl.isUnclocked && r2 < 21)
                         {
                             missalAddNum =1 ;
                         }
@@ -352,7 +352,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r1 < 21)
+                        if (missalControl.isUnclocked && r2 < 21)
                         {
                             missalAddNum = 1;
                         }
@@ -362,7 +362,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r1 < 21)
+                        if (missalControl.isUnclocked && r2 < 21)
                         {
                             missalAddNum = 2;
                         }
@@ -372,7 +372,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r1 < 21)
+                        if (missalControl.isUnclocked && r2 < 21)
                         {
                             missalAddNum = 2;
                         }
@@ -414,10 +414,10 @@ public class SceneControl : MonoBehaviour
             int num = 0;
             while (tankNum > 0)
             {
-                disMin = disMin + Random.Range(-8, 9);
+                int dis = disMin + Random.Range(-8, 9);
                 angel = 5 * Mathf.Deg2Rad * Random.Range(0, 72);
-                float newX = thisX + Mathf.Cos(angel) * disMin;
-                float newZ = thisZ + Mathf.Sin(angel) * disMin;
+                float newX = thisX + Mathf.Cos(angel) * dis;
+                float newZ = thisZ + Mathf.Sin(angel) * dis;
                 if (!PositiionIsOk(newX, newZ)) continue;
                 PosIsOk = false;
                 pos2 = new Vector2(newX, newZ);
@@ -427,7 +427,7 @@ public class SceneControl : MonoBehaviour
                 }
                 if (PosIsOk) continue;
                 poss[num++] = pos2;
-                rotation1.y = rotation1.y + Random.Range(0, 36) * 10;
+                rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
                 if (rotation1.y > 360) rotation1.y = rotation1.y - 360;
                 missalAddNum = 0;
                 lifeAddNum = 0;
@@ -440,7 +440,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r1 < 21)
+                        if (missalControl.isUnclocked && r2 < 21)
                         {
                             missalAddNum = 1;
                         }
@@ -450,7 +450,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r1 < 21)
+                        if (missalControl.isUnclocked && r2 < 21)
                         {
                             missalAddNum = 1;
                         }
@@ -460,7 +460,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r1 < 21)
+                        if (missalControl.isUnclocked && r2 < 21)
                         {
                             missalAddNum = 1;
                         }
@@ -470,7 +470,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r1 < 26)
+                        if (missalControl.isUnclocked && r2 < 26)
                         {
                             missalAddNum = 2;
                         }
@@ -480,7 +480,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r1 < 26)
+                        if (missalControl.isUnclocked && r2 < 26)
                         {
                             missalAddNum = 1;
                         }
@@ -490,7 +490,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r1 < 26)
+                        if (missalControl.isUnclocked && r2 < 26)
                         {
                             missalAddNum = 1;
                         }
@@ -500,7 +500,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r1 < 26)
+                        if (missalControl.isUnclocked && r2 < 26)
                         {
                             missalAddNum = 2;
                         }
@@ -510,7 +510,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r1 < 26)
+                        if (missalControl.isUnclocked && r2 < 26)
                         {
                             missalAddNum = 2;
                         }
@@ -569,10 +569,10 @@ public class SceneControl : MonoBehaviour
             int num = 0;
             while (tankNum > 0)
             {
-                disMin = disMin + Random.Range(-8, 9);
+                int dis = disMin + Random.Range(-8, 9);
                 angel = 5 * Mathf.Deg2Rad * Random.Range(0, 72);
-                float newX = thisX + Mathf.Cos(angel) * disMin;
-                float newZ = thisZ + Mathf.Sin(angel) * disMin;
+                float newX = thisX + Mathf.Cos(angel) * dis;
+                float newZ = thisZ + Mathf.Sin(angel) * dis;
                 if (!PositiionIsOk(newX, newZ)) continue;
                 PosIsOk = false;
                 pos2 = new Vector2(newX, newZ);
@@ -582,7 +582,7 @@ public class SceneControl : MonoBehaviour
                 }
                 if (PosIsOk) continue;
                 poss[num++] = pos2;
-                rotation1.y = rotation1.y + Random.Range(0, 36) * 10;
+                rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
                 if (rotation1.y > 360) rotation1.y = rotation1.y - 360;
                 missalAddNum = 0;
                 lifeAddNum = 0;
@@ -595,7 +595,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r1 < 21)
+                        if (missalControl.isUnclocked && r2 < 21)
                         {
                             missalAddNum = 1;
                         }
@@ -605,7 +605,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r1 < 21)
+                        if (missalControl.isUnclocked && r2 < 21)
                         {
                             missalAddNum = 1;
                         }
@@ -615,7 +615,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 3;
                         }
-                        if (missalControl.isUnclocked && r1 < 21)
+                        if (missalControl.isUnclocked && r2 < 21)
                         {
                             missalAddNum = 2;
                         }
@@ -625,7 +625,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r1 < 26)
+                        if (missalControl.isUnclocked && r2 < 26)
                         {
                             missalAddNum = 2;
                         }
@@ -635,7 +635,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r1 < 26)
+                        if (missalControl.isUnclocked && r2 < 26)
                         {
                             missalAddNum = 3;
                         }
@@ -645,7 +645,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r1 < 26)
+                        if (missalControl.isUnclocked && r2 < 26)
                         {
                             missalAddNum = 1;
                         }
@@ -655,7 +655,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r1 < 26)
+                        if (missalControl.isUnclocked && r2 < 26)
                         {
                             missalAddNum = 2;
                         }
@@ -665,7 +665,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r1 < 26)
+                        if (missalControl.isUnclocked && r2 < 26)
                         {
                             missalAddNum = 2;
                         }
@@ -729,10 +729,10 @@ public class SceneControl : MonoBehaviour
             int num = 0;
             while (tankNum > 0)
             {
-                disMin = disMin + Random.Range(-8, 9);
+                int dis = disMin + Random.Range(-8, 9);
                 angel = 5 * Mathf.Deg2Rad * Random.Range(0, 72);
-                float newX = thisX + Mathf.Cos(angel) * disMin;
-                float newZ = thisZ + Mathf.Sin(angel) * disMin;
+                float newX = thisX + Mathf.Cos(angel) * dis;
+                float newZ = thisZ + Mathf.Sin(angel) * dis;
                 if (!PositiionIsOk(newX, newZ)) continue;
                 PosIsOk = false;
                 pos2 = new Vector2(newX, newZ);
@@ -742,7 +742,7 @@ public class SceneControl : MonoBehaviour
                 }
                 if (PosIsOk) continue;
                 poss[num++] = pos2;
-                rotation1.y = rotation1.y + Random.Range(0, 36) * 10;
+                rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
                 if (rotation1.y > 360) rotation1.y = rotation1.y - 360;
                 missalAddNum = 0;
                 lifeAddNum = 0;
@@ -755,7 +755,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r1 < 21)
+                        if (missalControl.isUnclocked && r2 < 21)
                         {
                             missalAddNum = 1;
                         }
@@ -765,7 +765,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r1 < 21)
+                        if (missalControl.isUnclocked && r2 < 21)
                         {
                             missalAddNum = 1;
                         }
@@ -775,7 +775,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 3;
                         }
-                        if (missalControl.isUnclocked && r1 < 21)
+                        if (missalControl.isUnclocked && r2 < 21)
                         {
                             missalAddNum = 2;
                         }
@@ -785,7 +785,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r1 < 26)
+                        if (missalControl.isUnclocked && r2 < 26)
                         {
                             missalAddNum = 2;
                         }
@@ -795,7 +795,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r1 < 26)
+                        if (missalControl.isUnclocked && r2 < 26)
                         {
                             missalAddNum = 3;
                         }
@@ -805,7 +805,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r1 < 26)
+                        if (missalControl.isUnclocked && r2 < 26)
                         {
                             missalAddNum = 1;
                         }
@@ -815,7 +815,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r1 < 26)
+                        if (missalControl.isUnclocked && r2 < 26)
                         {
                             missalAddNum = 2;
                         }
@@ -825,7 +825,7 @@ public class SceneControl : MonoBehaviour
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r1 < 26)
+                        if (missalControl.isUnclocked && r2 < 26)
                         {
                             missalAddNum = 2;
                         }
@@ -871,10 +871,10 @@ public class SceneControl : MonoBehaviour
             int num = 0;
             while (tankNum > 0)
             {
-                disMin = disMin + Random.Range(-8, 9);
+                int dis = disMin + Random.Range(-8, 9);
                 angel = 5 * Mathf.Deg2Rad * Random.Range(0, 72);
-                float newX = thisX + Mathf.Cos(angel) * disMin;
-                float newZ = thisZ + Mathf.Sin(angel) * disMin;
+                float newX = thisX + Mathf.Cos(angel) * dis;
+                float newZ = thisZ + Mathf.Sin(angel) * dis;
                 if (!PositiionIsOk(newX, newZ)) continue;
                 PosIsOk = false;
                 pos2 = new Vector2(newX, newZ);
@@ -884,7 +884,7 @@ public class SceneControl : MonoBehaviour
                 }
                 if (PosIsOk) continue;
                 poss[num++] = pos2;
-                rotation1.y = rotation1.y + Random.Range(0, 36) * 10;
+                rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
                 if (rotation1.y > 360) rotation1.y = rotation1.y - 360;
                 missalAddNum = 0;
                 lifeAddNum = 0;
@@ -894,7 +894,7 @@ public class SceneControl : MonoBehaviour
                 {
                     lifeAddNum = 2;
                 }
-                if (missalControl.isUnclocked && r1 < 30)
+                if (missalControl.isUnclocked && r2 < 30)
                 {
                     missalAddNum = 2;
                 }
