@@ -132,7 +132,6 @@ public class SceneControl : MonoBehaviour
                     }
                     if (PosIsOk) continue;
                     rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
-                    if (rotation1.y > 360) rotation1.y = rotation1.y - 360;
                     missalAddNum = 0;
                     lifeAddNum = 0;
                     r1 = Random.Range(1, 101);
@@ -320,7 +319,6 @@ public class SceneControl : MonoBehaviour
                 if (PosIsOk) continue;
                 poss[num++] = pos2;
                 rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
-                if (rotation1.y > 360) rotation1.y = rotation1.y - 360;
                 missalAddNum = 0;
                 lifeAddNum = 0;
                 r1 = Random.Range(1, 101);
@@ -428,7 +426,6 @@ public class SceneControl : MonoBehaviour
                 if (PosIsOk) continue;
                 poss[num++] = pos2;
                 rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
-                if (rotation1.y > 360) rotation1.y = rotation1.y - 360;
                 missalAddNum = 0;
                 lifeAddNum = 0;
                 r1 = Random.Range(1, 101);
@@ -583,7 +580,6 @@ public class SceneControl : MonoBehaviour
                 if (PosIsOk) continue;
                 poss[num++] = pos2;
                 rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
-                if (rotation1.y > 360) rotation1.y = rotation1.y - 360;
                 missalAddNum = 0;
                 lifeAddNum = 0;
                 r1 = Random.Range(1, 101);
@@ -743,7 +739,6 @@ public class SceneControl : MonoBehaviour
                 if (PosIsOk) continue;
                 poss[num++] = pos2;
                 rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
-                if (rotation1.y > 360) rotation1.y = rotation1.y - 360;
                 missalAddNum = 0;
                 lifeAddNum = 0;
                 r1 = Random.Range(1, 101);
@@ -885,7 +880,6 @@ public class SceneControl : MonoBehaviour
                 if (PosIsOk) continue;
                 poss[num++] = pos2;
                 rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
-                if (rotation1.y > 360) rotation1.y = rotation1.y - 360;
                 missalAddNum = 0;
                 lifeAddNum = 0;
                 r1 = Random.Range(1, 101);
