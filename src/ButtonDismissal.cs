@@ -17,9 +17,9 @@ public class ButtonDismissal : MonoBehaviour
         {
             return;
         }
-        GameObject o=Instantiate(dismissalPanel) as GameObject;
+        GameObject o=Instantiate(dismissalPanel);
         o.transform.parent = GameObject.Find("Panel").transform;
-        o.transform.localPosition = new Vector3(0, 0, -0);
+        o.transform.localPosition = new Vector3(0, 0, 0);
         o.transform.localScale = new Vector3(1, 1, 1);
         MyDefine.stoped = true;
     }

@@ -107,7 +107,7 @@ public class ButtonFireDismissial : MonoBehaviour {
 				//notify for new missal unclock
 				if(PlayerPrefs.GetInt("Notify", 0) == 0)
 				{
-					GameObject o = Instantiate(label) as GameObject;
+					GameObject o = Instantiate(label);
 					o.transform.parent = GameObject.Find("Panel").transform;
 					o.transform.localPosition = new Vector3(0, 0, 48);
 					o.transform.localScale = new Vector3(70, 70, 1);
@@ -150,7 +150,7 @@ public class ButtonFireDismissial : MonoBehaviour {
 		//check missalLeft
 		if(numNotBeSeen > 0 && missalLeft == null && timeLeft >= generateMissalTime)
 		{
-			missalLeft = Instantiate(missal) as GameObject;
+			missalLeft = Instantiate(missal);
 			missalLeft.transform.position = firePosLeft.position;			
 			missalLeft.transform.parent = playerTransform;
 			missalLeft.transform.localScale = new Vector3(1, 1, 1.667f);
@@ -162,7 +162,7 @@ public class ButtonFireDismissial : MonoBehaviour {
 		//check missalRight
 		if(numNotBeSeen > 0 && missalRight == null && timeRight >= generateMissalTime)
 		{
-			missalRight = Instantiate(missal) as GameObject;
+			missalRight = Instantiate(missal);
 			missalRight.transform.position = firePosRight.position;			
 			missalRight.transform.parent = playerTransform;
 			missalRight.transform.localScale = new Vector3(1, 1, 1.667f);
@@ -227,7 +227,7 @@ public class ButtonFireDismissial : MonoBehaviour {
 		{
 			//show the dismissia panel
 			MyDefine.stoped = true;
-			o = Instantiate(dismissalPanel) as GameObject;
+			o = Instantiate(dismissalPanel);
 			o.transform.parent = GameObject.Find("Panel").transform;
 			o.transform.localPosition = new Vector3(0, 0, 0);
 			o.transform.localScale = new Vector3(1, 1, 1);

@@ -36,7 +36,7 @@ public class ButtonSave : MonoBehaviour {
 		//show load and save panel
 		MyDefine.stoped = true;
 		gameObject.GetComponent<UIButton>().isEnabled = false;
-		thisPanel = Instantiate(loadSavePanel) as GameObject;
+		thisPanel = Instantiate(loadSavePanel);
 		thisPanel.transform.parent = GameObject.Find("Panel").transform;
 		thisPanel.transform.localPosition = new Vector3(0, 0, -1);
 		thisPanel.transform.localScale = new Vector3(1, 1, 1);
@@ -49,7 +49,7 @@ public class ButtonSave : MonoBehaviour {
 
 		if(PlayerPrefs.GetInt("isSaved1",0) == 1)
 		{
-			thisPanelTransform.FindChild("ButtonSave1").gameObject.transform.FindChild("LifeBarSave1").GetComponent<UISlider>().sliderValue = (float)(PlayerPrefs.GetInt("life1", 22)/(float)22);
+			thisPanelTransform.FindChild("ButtonSave1").gameObject.transform.FindChild("LifeBarSave1").GetComponent<UISlider>().sliderValue = (PlayerPrefs.GetInt("life1", 22) / 22.0f);
 			thisPanelTransform.FindChild("ButtonSave1").gameObject.transform.FindChild("Label").GetComponent<UILabel>().text = "score\n" + PlayerPrefs.GetInt("scoreNow1", 0);
 		}
 		else if(!isSave)
@@ -60,7 +60,7 @@ public class ButtonSave : MonoBehaviour {
 		
 		if(PlayerPrefs.GetInt("isSaved2",0) == 1)
 		{		
-			thisPanelTransform.FindChild("ButtonSave2").gameObject.transform.FindChild("LifeBarSave2").GetComponent<UISlider>().sliderValue = (float)(PlayerPrefs.GetInt("life2", 22)/(float)22);
+			thisPanelTransform.FindChild("ButtonSave2").gameObject.transform.FindChild("LifeBarSave2").GetComponent<UISlider>().sliderValue = (PlayerPrefs.GetInt("life2", 22) / 22.0f);
 			thisPanelTransform.FindChild("ButtonSave2").gameObject.transform.FindChild("Label").GetComponent<UILabel>().text = "score\n" + PlayerPrefs.GetInt("scoreNow2",0);
 		}
 		else if(!isSave)

@@ -18,7 +18,7 @@ public class ButtonStop : MonoBehaviour {
 		MyDefine.stoped = true;
 
 		gameObject.GetComponent<UIButton>().isEnabled = false;
-		thisPanel = Instantiate(gameStopPanel) as GameObject;
+		thisPanel = Instantiate(gameStopPanel);
 		thisPanel.transform.parent = GameObject.Find("Panel").transform;
 		thisPanel.transform.localPosition = new Vector3(42, 0, -93);
 		thisPanel.transform.localScale = new Vector3(1, 1, 360);
@@ -40,7 +40,7 @@ public class ButtonStop : MonoBehaviour {
 			MyDefine.stoped = true;
 
 			gameObject.GetComponent<UIButton>().isEnabled = false;
-			thisPanel = Instantiate(gameStopPanel) as GameObject;
+			thisPanel = Instantiate(gameStopPanel);
 			thisPanel.transform.parent = GameObject.Find("Panel").transform;
 			thisPanel.transform.localPosition = new Vector3(42, 0, -93);
 			thisPanel.transform.localScale = new Vector3(1, 1, 360);

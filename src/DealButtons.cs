@@ -31,7 +31,7 @@ public class DealButtons : MonoBehaviour {
 		id = theID;
 		
 		//generate panel
-		newPanel = Instantiate(panels[id]) as GameObject;
+		newPanel = Instantiate(panels[id]);
 		newPanelTransform = newPanel.transform;
 		newPanelTransform.parent = GameObject.Find("Panel").transform;
 		newPanelTransform.localPosition = new Vector3(800, 0, -0.5f);
@@ -48,7 +48,7 @@ public class DealButtons : MonoBehaviour {
 		id = MyDefine.panelID;
 
 		//create first panel
-		nowPanel = Instantiate(panels[id]) as GameObject;
+		nowPanel = Instantiate(panels[id]);
 		nowPanel.transform.parent = GameObject.Find("Panel").transform;
 		nowPanel.transform.localPosition = new Vector3(0, 0, -0.5f);
 		nowPanel.transform.localScale = new Vector3(1, 1, 1);

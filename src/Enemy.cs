@@ -94,7 +94,7 @@ public class Enemy : MonoBehaviour
         dis = Vector3.Distance(MyTankTransform_.position, mTransform.position);
         speed = new Vector3(0f, 0f, enemySpeed);
         centerPos = GameObject.Find("ZhunXin").transform.localPosition;
-        pointTransform = ((GameObject)Instantiate(enemyPoint)).transform;
+        pointTransform = Instantiate(enemyPoint).transform;
         pointTransform.parent = GameObject.Find("Points").transform;
         pointTransform.localScale = new Vector3(8f, 8f, 1f);
     }
@@ -411,7 +411,7 @@ public class Enemy : MonoBehaviour
             //score++
             life--;
             uilabelCompoent.text = "SCORE: " + sc.score;
-            FX = (Transform)Instantiate(fx_explosion).transform;
+            FX = Instantiate(fx_explosion).transform;
             //FX_Exposion for enemy position adjust
             FX.transform.position = (mTransform.position - collisionInfo.contacts[0].point) * 0.15f +
                 collisionInfo.contacts[0].point;
@@ -428,13 +428,13 @@ public class Enemy : MonoBehaviour
                 //add for diaoluo
                 if (addLifeNum != 0)
                 {
-                    GameObject weiXiu = (GameObject)Instantiate(weiXiuDiaoLuo);
+                    GameObject weiXiu = Instantiate(weiXiuDiaoLuo);
                     weiXiu.transform.position = new Vector3(mTransform.position.x + 1,1.8718f,mTransform.position.z+1);
                     weiXiu.GetComponent<WeiXiuDiaoLuo>().lifeAdd = addLifeNum;
                 }
                 if (addMissalNum != 0)
                 {
-                    GameObject missal = (GameObject)Instantiate(missalDiaoLuo);
+                    GameObject missal = Instantiate(missalDiaoLuo);
                     missal.transform.position = new Vector3(mTransform.position.x - 1, 1.646652f, mTransform.position.z - 1);
                     missal.GetComponent<MissalDiaoLuo>().missalNum = addMissalNum;
                 }
@@ -474,7 +474,7 @@ public class Enemy : MonoBehaviour
                 sc.score += 200;
             uilabelCompoent.text = "SCORE: " + sc.score;
             life -= 2;
-            FX = (Transform)Instantiate(fx_explosion).transform;
+            FX = Instantiate(fx_explosion).transform;
             //FX_Exposion for enemy position adjust
             FX.transform.position = (mTransform.position - collisionInfo.contacts[0].point) * 0.15f +
                 collisionInfo.contacts[0].point;
@@ -492,13 +492,13 @@ public class Enemy : MonoBehaviour
                 //add for diaoluo
                 if (addLifeNum != 0)
                 {
-                    GameObject weiXiu = (GameObject)Instantiate(weiXiuDiaoLuo);
+                    GameObject weiXiu = Instantiate(weiXiuDiaoLuo);
                     weiXiu.transform.position = new Vector3(mTransform.position.x + 1, 1.8718f, mTransform.position.z + 1);
                     weiXiu.GetComponent<WeiXiuDiaoLuo>().lifeAdd = addLifeNum;
                 }
                 if (addMissalNum != 0)
                 {
-                    GameObject missal = (GameObject)Instantiate(missalDiaoLuo);
+                    GameObject missal = Instantiate(missalDiaoLuo);
                     missal.transform.position = new Vector3(mTransform.position.x - 1, 1.646652f, mTransform.position.z - 1);
                     missal.GetComponent<MissalDiaoLuo>().missalNum = addMissalNum;
                 }

@@ -31,7 +31,7 @@ public class MyBulllet : MonoBehaviour {
 		//为要显示对象标记添足锚点的初始位置
 		centerPos = GameObject.Find("ZhunXin").transform.localPosition;
 			
-		pointTransform = (Instantiate(enemyPoint) as GameObject ).transform;
+		pointTransform = Instantiate(enemyPoint).transform;
 		
 		pointTransform.parent = GameObject.Find("Points").transform;
 	    pointTransform.localScale = new Vector3(4.0f,4.0f,1);

@@ -254,7 +254,7 @@ public class Tank : MonoBehaviour
             {
                 case 2:
                     {
-                        o1 = Instantiate(smoke) as GameObject;
+                        o1 = Instantiate(smoke);
                         o1.transform.parent = mTransform;
                         o1.transform.localPosition = new Vector3(0.025f, 0.01634782f, 0.04569746f);
                         o1.GetComponent<ParticleSystem>().startSize = 10000;
@@ -268,7 +268,7 @@ public class Tank : MonoBehaviour
                         }
                         else
                         {
-                            o1 = Instantiate(smoke) as GameObject;
+                            o1 = Instantiate(smoke);
                             o1.transform.parent = mTransform;
                             o1.transform.localPosition = new Vector3(0.025f, 0.01634782f, 0.04569746f);
                             o1.GetComponent<ParticleSystem>().startSize = 20000;
@@ -277,7 +277,7 @@ public class Tank : MonoBehaviour
                     }
                 case 0:
                     {
-                        o1 = Instantiate(smoke) as GameObject;
+                        o1 = Instantiate(smoke);
                         o1.transform.parent = mTransform;
                         o1.transform.localPosition = new Vector3(0.025f, 0.01634782f, 0.04569746f);
                         o1.GetComponent<ParticleSystem>().startSize = 30000;
@@ -304,7 +304,7 @@ public class Tank : MonoBehaviour
                     // The interstitial is requested before the game-over panel is added under
                     // "Panel".
                     GameObject.FindGameObjectWithTag("Ad").GetComponent<GoogleMobileAdsDemoScript>().ShowInterstitial();
-                    o2 = Instantiate(gameOverPanel) as GameObject;
+                    o2 = Instantiate(gameOverPanel);
                     o2.transform.parent = GameObject.Find("Panel").transform;
                     o2.transform.localPosition = new Vector3(0, 411, -132);
                     o2.transform.localScale = new Vector3(1, 1, 1);

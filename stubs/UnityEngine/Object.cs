@@ -25,8 +25,6 @@ namespace UnityEngine
 
         static bool Gone(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
-        public static Object Instantiate(Object original) { return Clone(original, null, Quaternion.identity); }
-
         public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, Quaternion.identity); }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
