@@ -140,8 +140,8 @@ public class Enemy : MonoBehaviour
         yTarget = MyTankTransform_.eulerAngles.y;
         MyTankTransform_.rotation = tankRotation;
         theAngle = yTarget - yOldAngle;
-        xPos = length * Mathf.Sin(0.017453f * theAngle);
-        yPos = length * Mathf.Cos(0.017453f * theAngle);
+        xPos = length * Mathf.Sin(Mathf.Deg2Rad * theAngle);
+        yPos = length * Mathf.Cos(Mathf.Deg2Rad * theAngle);
         pointTransform.localPosition = new Vector3(centerPos.x + xPos, centerPos.y + yPos, -10);
         //---map---
 

@@ -92,8 +92,8 @@ public class Missal : MonoBehaviour {
 		
 		theAngle = yTarget - yOldAngle;
 		
-		xPos = length * Mathf.Sin(0.017453f * theAngle);
-		yPos = length * Mathf.Cos(0.017453f * theAngle);
+		xPos = length * Mathf.Sin(Mathf.Deg2Rad * theAngle);
+		yPos = length * Mathf.Cos(Mathf.Deg2Rad * theAngle);
 		
 		if(pointTransform != null) {
 			pointTransform.localPosition = new Vector3(centerPos.x + xPos, centerPos.y + yPos, 0);

@@ -61,9 +61,9 @@ public class MyBulllet : MonoBehaviour {
 
         theAngle = yTarget - yOldAngle;
 		
-		xPos = length * Mathf.Sin(0.017453f * theAngle);
+		xPos = length * Mathf.Sin(Mathf.Deg2Rad * theAngle);
 		
-		yPos = length * Mathf.Cos(0.017453f * theAngle);
+		yPos = length * Mathf.Cos(Mathf.Deg2Rad * theAngle);
 		
 		if(pointTransform!=null)
 		{

@@ -63,11 +63,10 @@ public class WeiXiuDiaoLuo : MonoBehaviour {
             yTarget = MyTankTransform_.eulerAngles.y;
             MyTankTransform_.rotation = tankRotation;
 
-            // 0.017453 converts degrees to radians. A bearing of 90 puts the marker length units
-            // right of centre.
+            // A bearing of 90 puts the marker length units right of centre.
             theAngle = yTarget - yOldAngle;
-            xPos = length * Mathf.Sin(0.017453f * theAngle);
-            yPos = length * Mathf.Cos(0.017453f * theAngle);
+            xPos = length * Mathf.Sin(Mathf.Deg2Rad * theAngle);
+            yPos = length * Mathf.Cos(Mathf.Deg2Rad * theAngle);
             if(pointTransform!=null)
             {
                 pointTransform.localPosition = new Vector3(centerPos.x + xPos, centerPos.y + yPos, 0);
