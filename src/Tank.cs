@@ -33,7 +33,7 @@ public class Tank : MonoBehaviour
     private GameObject particleGunFire;
     private GameObject particleGunSmoke;
 
-    private UISlider uiprogreeebar;
+    private UISlider uiProgressBar;
     public int life;
     bool isFire;
     bool isFireReady;
@@ -66,10 +66,10 @@ public class Tank : MonoBehaviour
             Application.Quit();
             Debug.Log("not find particleGunFire");
         }
-        uiprogreeebar = lifeProgressBar.GetComponent<UISlider>();
+        uiProgressBar = lifeProgressBar.GetComponent<UISlider>();
 
         hightestScore = PlayerPrefs.GetInt("HightestScore",0);
-        buttonoFire = GameObject.Find("ButtonFire").GetComponent<UIButton>();
+        buttonFire = GameObject.Find("ButtonFire").GetComponent<UIButton>();
 
 
         // These overwrite whatever the inspector set, so tune the drive and turn factors here.
@@ -77,8 +77,8 @@ public class Tank : MonoBehaviour
         rotate_speedMax = 0.7f;
 
         o = null;
-        o1 = null;
-        o2 = null;
+        smokeObject = null;
+        gameOverPanelObject = null;
     }
 
     //这是外部接口，被开火按钮调用
@@ -86,7 +86,7 @@ public class Tank : MonoBehaviour
     {
         // This only records the request, and Update fires on a later frame. The button is disabled
         // during cooldown, so presses made then do nothing.
-        if(!isFire&&buttonoFire.isEnabled)
+        if(!isFire&&buttonFire.isEnabled)
         {
             isFire = true;
         }
@@ -94,10 +94,10 @@ public class Tank : MonoBehaviour
     //cc是摄像机
     private CameraControl cc;
     private UISprite spriteWindows;
-    private UIButton buttonoFire;
+    private UIButton buttonFire;
     private GameObject o;
-    private GameObject o1;
-    private GameObject o2;
+    private GameObject smokeObject;
+    private GameObject gameOverPanelObject;
     private ButtonFireDismissial missalControl;
     private AudioSource moveMusic;
 
@@ -146,7 +146,7 @@ public class Tank : MonoBehaviour
         }
 
         //加  载坦克生命进度条
-        uiprogreeebar.sliderValue = life * 1.0f / fullLife;
+        uiProgressBar.sliderValue = life * 1.0f / fullLife;
         audioSource = gameObject.GetComponent<AudioSource>();
     }
 
@@ -188,7 +188,7 @@ public class Tank : MonoBehaviour
         if (!isFireReady && time_past >= fire_delay)
         {
             isFireReady = true;
-            buttonoFire.isEnabled = true;
+            buttonFire.isEnabled = true;
         }
 
 
@@ -215,7 +215,7 @@ public class Tank : MonoBehaviour
             time_past = 0;
             isFire = false;
             isFireReady = false;
-            buttonoFire.isEnabled = false;
+            buttonFire.isEnabled = false;
         }
     }
 
@@ -249,65 +249,65 @@ public class Tank : MonoBehaviour
             }
 
             // Smoke grows as life drops: 10000 at 2, 20000 at 1 (created if missing), 30000 at 0.
-            // At 0 a new emitter is made and o1 points to it.
+            // At 0 a new emitter is made and smokeObject points to it.
             switch (life)
             {
                 case 2:
                     {
-                        o1 = Instantiate(smoke);
-                        o1.transform.parent = mTransform;
-                        o1.transform.localPosition = new Vector3(0.025f, 0.01634782f, 0.04569746f);
-                        o1.GetComponent<ParticleSystem>().startSize = 10000;
+                        smokeObject = Instantiate(smoke);
+                        smokeObject.transform.parent = mTransform;
+                        smokeObject.transform.localPosition = new Vector3(0.025f, 0.01634782f, 0.04569746f);
+                        smokeObject.GetComponent<ParticleSystem>().startSize = 10000;
                         break;
                     }
                 case 1:
                     {
-                        if (o1 != null)
+                        if (smokeObject != null)
                         {
-                            o1.GetComponent<ParticleSystem>().startSize = 20000;
+                            smokeObject.GetComponent<ParticleSystem>().startSize = 20000;
                         }
                         else
                         {
-                            o1 = Instantiate(smoke);
-                            o1.transform.parent = mTransform;
-                            o1.transform.localPosition = new Vector3(0.025f, 0.01634782f, 0.04569746f);
-                            o1.GetComponent<ParticleSystem>().startSize = 20000;
+                            smokeObject = Instantiate(smoke);
+                            smokeObject.transform.parent = mTransform;
+                            smokeObject.transform.localPosition = new Vector3(0.025f, 0.01634782f, 0.04569746f);
+                            smokeObject.GetComponent<ParticleSystem>().startSize = 20000;
                         }
                         break;
                     }
                 case 0:
                     {
-                        o1 = Instantiate(smoke);
-                        o1.transform.parent = mTransform;
-                        o1.transform.localPosition = new Vector3(0.025f, 0.01634782f, 0.04569746f);
-                        o1.GetComponent<ParticleSystem>().startSize = 30000;
+                        smokeObject = Instantiate(smoke);
+                        smokeObject.transform.parent = mTransform;
+                        smokeObject.transform.localPosition = new Vector3(0.025f, 0.01634782f, 0.04569746f);
+                        smokeObject.GetComponent<ParticleSystem>().startSize = 30000;
                         break;
                     }
                 default: break;
             }
 
             //切换血量图片
-            uiprogreeebar.sliderValue = life * 1.0f / fullLife;
+            uiProgressBar.sliderValue = life * 1.0f / fullLife;
             // stoped is global, so this halts driving, firing and wheel input everywhere. The high
             // score is written only when beaten.
             if (life <= 0)
             {
                 //显示游戏结束界面
                 MyDefine.stoped = true;
-                int temp = GetComponent<SceneControl>().score;
-                if(temp>hightestScore)
+                int score = GetComponent<SceneControl>().score;
+                if(score>hightestScore)
                 {
-                    PlayerPrefs.SetInt("HightestScore", temp);
+                    PlayerPrefs.SetInt("HightestScore", score);
                 }
                 if (gameOverPanel!=null)
                 {
                     // The interstitial is requested before the game-over panel is added under
                     // "Panel".
                     GameObject.FindGameObjectWithTag("Ad").GetComponent<GoogleMobileAdsDemoScript>().ShowInterstitial();
-                    o2 = Instantiate(gameOverPanel);
-                    o2.transform.parent = GameObject.Find("Panel").transform;
-                    o2.transform.localPosition = new Vector3(0, 411, -132);
-                    o2.transform.localScale = new Vector3(1, 1, 1);
+                    gameOverPanelObject = Instantiate(gameOverPanel);
+                    gameOverPanelObject.transform.parent = GameObject.Find("Panel").transform;
+                    gameOverPanelObject.transform.localPosition = new Vector3(0, 411, -132);
+                    gameOverPanelObject.transform.localScale = new Vector3(1, 1, 1);
                 }
                 else
                 {
@@ -334,12 +334,12 @@ public class Tank : MonoBehaviour
         {
             life = fullLife;
         }
-        uiprogreeebar.sliderValue = life * 1.0f / fullLife;
+        uiProgressBar.sliderValue = life * 1.0f / fullLife;
         // At exactly 2 the smoke, if any (a loaded game has none), is set back to its size at 2.
         // Any other result removes the smoke and the game-over panel if present.
-        if (life == 2 && o1 != null)
+        if (life == 2 && smokeObject != null)
         {
-            o1.GetComponent<ParticleSystem>().startSize = 10000;
+            smokeObject.GetComponent<ParticleSystem>().startSize = 10000;
         }
         else
         {
@@ -347,13 +347,13 @@ public class Tank : MonoBehaviour
             {
                 Destroy(o);
             }
-            if (o1 != null)
+            if (smokeObject != null)
             {
-                Destroy(o1);
+                Destroy(smokeObject);
             }
-            if (o2 != null)
+            if (gameOverPanelObject != null)
             {
-                Destroy(o2);
+                Destroy(gameOverPanelObject);
             }
         }
         // An odd result keeps the previous sprite.
