@@ -17,10 +17,10 @@ public class ButtonDismissal : MonoBehaviour
         {
             return;
         }
-        GameObject o=Instantiate(dismissalPanel);
-        o.transform.parent = GameObject.Find("Panel").transform;
-        o.transform.localPosition = new Vector3(0, 0, 0);
-        o.transform.localScale = new Vector3(1, 1, 1);
+        GameObject thisPanel=Instantiate(dismissalPanel);
+        thisPanel.transform.parent = GameObject.Find("Panel").transform;
+        thisPanel.transform.localPosition = new Vector3(0, 0, 0);
+        thisPanel.transform.localScale = new Vector3(1, 1, 1);
         MyDefine.stoped = true;
     }
 }

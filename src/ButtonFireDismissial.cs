@@ -28,7 +28,7 @@ public class ButtonFireDismissial : MonoBehaviour {
 	private Transform firepos;
 	private float timeLeft;
 	private float timeRight;
-	private GameObject o;
+	private GameObject thisPanel;
 
 	void Awake()
 	{
@@ -54,7 +54,7 @@ public class ButtonFireDismissial : MonoBehaviour {
 		}
 
 		fireDelay = 2;
-		o = null;
+		thisPanel = null;
 		generateMissalTime = 1;
 		isLeft = true;
 		
@@ -107,11 +107,11 @@ public class ButtonFireDismissial : MonoBehaviour {
 				//notify for new missal unclock
 				if(PlayerPrefs.GetInt("Notify", 0) == 0)
 				{
-					GameObject o = Instantiate(label);
-					o.transform.parent = GameObject.Find("Panel").transform;
-					o.transform.localPosition = new Vector3(0, 0, 48);
-					o.transform.localScale = new Vector3(70, 70, 1);
-					Destroy(o, 3f);
+					GameObject notice = Instantiate(label);
+					notice.transform.parent = GameObject.Find("Panel").transform;
+					notice.transform.localPosition = new Vector3(0, 0, 48);
+					notice.transform.localScale = new Vector3(70, 70, 1);
+					Destroy(notice, 3f);
 
 					PlayerPrefs.SetInt("Notify", 1);
 				}
@@ -227,10 +227,10 @@ public class ButtonFireDismissial : MonoBehaviour {
 		{
 			//show the dismissia panel
 			MyDefine.stoped = true;
-			o = Instantiate(dismissalPanel);
-			o.transform.parent = GameObject.Find("Panel").transform;
-			o.transform.localPosition = new Vector3(0, 0, 0);
-			o.transform.localScale = new Vector3(1, 1, 1);
+			thisPanel = Instantiate(dismissalPanel);
+			thisPanel.transform.parent = GameObject.Find("Panel").transform;
+			thisPanel.transform.localPosition = new Vector3(0, 0, 0);
+			thisPanel.transform.localScale = new Vector3(1, 1, 1);
 		}
 	}
 }
