@@ -50,7 +50,7 @@ public class Enemy : MonoBehaviour
     UILabel uilabelCompoent;
 
     float timeFire;
-    float temp;//used to record DT*S calc
+    float rotateStep;
     int tempint;
     int tempint1;
 
@@ -268,9 +268,9 @@ public class Enemy : MonoBehaviour
                 //2. rotate 
             else if (angleNear < rotateFrames)
             {
-                temp = enemyRotateSpeed * Time.deltaTime;
-                angleNear += temp > 0 ? temp : -temp;
-                mTransform.Rotate(0, temp, 0);
+                rotateStep = enemyRotateSpeed * Time.deltaTime;
+                angleNear += rotateStep > 0 ? rotateStep : -rotateStep;
+                mTransform.Rotate(0, rotateStep, 0);
             }
                 //3. go back
             else if (countFrame2 < 100)
@@ -303,9 +303,9 @@ public class Enemy : MonoBehaviour
             //rotate
             else if (angleNear < rotateFrames)
             {
-                temp = enemyRotateSpeed * Time.deltaTime;
-                angleNear += temp > 0 ? temp : -temp;
-                mTransform.Rotate(0, temp, 0);
+                rotateStep = enemyRotateSpeed * Time.deltaTime;
+                angleNear += rotateStep > 0 ? rotateStep : -rotateStep;
+                mTransform.Rotate(0, rotateStep, 0);
             }
             else if (countFrame1 == 1)
             {
@@ -360,9 +360,9 @@ public class Enemy : MonoBehaviour
                 //rotate to we
             else if (angel1 < delt)
             {
-                temp = enemyRotateSpeed * Time.deltaTime;
-                angel1 += temp > 0 ? temp : -temp;
-                mTransform.Rotate(0, temp, 0, Space.Self);
+                rotateStep = enemyRotateSpeed * Time.deltaTime;
+                angel1 += rotateStep > 0 ? rotateStep : -rotateStep;
+                mTransform.Rotate(0, rotateStep, 0, Space.Self);
             }
                 //fire a bullet then check
             else if (countFrame1 == tempint1 + 1)
@@ -440,18 +440,18 @@ public class Enemy : MonoBehaviour
                 }
                 //end add for diaoluo
 
-                GameObject OverTank1 = (GameObject)Instantiate(tankOver, mTransform.position, mTransform.rotation);
+                GameObject overTank = (GameObject)Instantiate(tankOver, mTransform.position, mTransform.rotation);
                 //delete the tank_down further
                 mTransform.FindChild("Tank01").GetComponent<Renderer>().enabled = false;
                 //delete the tank_down further
                 //play the end piece
-                OverTank1.GetComponent<Animation>().Play("Take 001");
+                overTank.GetComponent<Animation>().Play("Take 001");
                 //play the end piece
                 sc.enemyNumNowInThisWave -= 1;
                 //check whether the level up
                 sc.CheckLevelUp();
                 //destroy all
-                Destroy(OverTank1, 1.5f);
+                Destroy(overTank, 1.5f);
                 Destroy(this.gameObject, 2f);
                 Destroy(pointTransform.gameObject);
                 //destroy all
@@ -504,18 +504,18 @@ public class Enemy : MonoBehaviour
                 }
                 //end add for diaoluo
 
-                GameObject OverTank1 = (GameObject)Instantiate(tankOver, mTransform.position, mTransform.rotation);
+                GameObject overTank = (GameObject)Instantiate(tankOver, mTransform.position, mTransform.rotation);
                 //delete the tank_down further
                 mTransform.FindChild("Tank01").GetComponent<Renderer>().enabled = false;
                 //delete the tank_down further
                 //play the end piece
-                OverTank1.GetComponent<Animation>().Play("Take 001");
+                overTank.GetComponent<Animation>().Play("Take 001");
                 //play the end piece
                 sc.enemyNumNowInThisWave -= 1;
                 //check whether the level up
                 sc.CheckLevelUp();
                 //destroy all
-                Destroy(OverTank1, 1.5f);
+                Destroy(overTank, 1.5f);
                 Destroy(this.gameObject, 2f);
                 Destroy(pointTransform.gameObject);
                 //destroy all

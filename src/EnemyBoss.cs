@@ -65,7 +65,7 @@ public class EnemyBoss : MonoBehaviour{
 	ParticleSystem ps;
 	float timeFire;
 	
-	float temp;
+	float rotateStep;
 	int tempint;
 	int tempint1;
 	float angel1;
@@ -271,9 +271,9 @@ public class EnemyBoss : MonoBehaviour{
 				angleNear = 0;
 				countFrame2++;
 			} else if(angleNear < rotateFrames) {
-				temp = enemyRotateSpeed * Time.deltaTime;
-				angleNear += temp > 0?temp:-temp;
-				mTransform.Rotate(0, temp, 0);
+				rotateStep = enemyRotateSpeed * Time.deltaTime;
+				angleNear += rotateStep > 0?rotateStep:-rotateStep;
+				mTransform.Rotate(0, rotateStep, 0);
 			} else if(countFrame2 < 100) {
 				mTransform.Translate (speed*Time.deltaTime,Space.Self);	
 				countFrame2++;
@@ -300,9 +300,9 @@ public class EnemyBoss : MonoBehaviour{
 			}
 			else if(angleNear < rotateFrames)
 			{
-				temp = enemyRotateSpeed * Time.deltaTime;
-				angleNear += temp > 0? temp: -temp;
-				mTransform.Rotate(0, temp, 0);
+				rotateStep = enemyRotateSpeed * Time.deltaTime;
+				angleNear += rotateStep > 0? rotateStep: -rotateStep;
+				mTransform.Rotate(0, rotateStep, 0);
 			}		
 			else if(countFrame1 == 1)
 			{
@@ -364,9 +364,9 @@ public class EnemyBoss : MonoBehaviour{
 			}
 			else if(angel1 < delt)
 			{
-				temp = enemyRotateSpeed*Time.deltaTime;
-				angel1 += temp> 0?temp: -temp;
-				mTransform.Rotate (0,temp,0,Space.Self);
+				rotateStep = enemyRotateSpeed*Time.deltaTime;
+				angel1 += rotateStep> 0?rotateStep: -rotateStep;
+				mTransform.Rotate (0,rotateStep,0,Space.Self);
 				yOldAngle=mTransform.eulerAngles.y;
 				mTransform.LookAt(MyTankTransform_);
 				yTarget = mTransform.eulerAngles.y;
@@ -442,13 +442,12 @@ public class EnemyBoss : MonoBehaviour{
 				
 				Destroy (pointTransform.gameObject);
 
-				GameObject tempGO = (GameObject)Instantiate(tankOver,mTransform.position,mTransform.rotation);
-				Transform uu = mTransform.FindChild("Tank_Boss");
-				uu.GetComponent<Renderer>().enabled = false;
-				tempGO.GetComponent<Animation>().Play("Take 001");
+				GameObject overTank = (GameObject)Instantiate(tankOver,mTransform.position,mTransform.rotation);
+				mTransform.FindChild("Tank_Boss").GetComponent<Renderer>().enabled = false;
+				overTank.GetComponent<Animation>().Play("Take 001");
 				sc.enemyNumNowInThisWave--;
 				sc.CheckLevelUp();
-				Destroy(tempGO,1.5f);
+				Destroy(overTank,1.5f);
 				Destroy (gameObject,2);
 			} else {
 				if(enemyRotateSpeed > 0) {
@@ -500,13 +499,12 @@ public class EnemyBoss : MonoBehaviour{
 				
 				Destroy (pointTransform.gameObject);
 
-				GameObject tempGO = (GameObject)Instantiate(tankOver,mTransform.position,mTransform.rotation);
-				Transform uu = mTransform.FindChild("Tank_Boss");
-				uu.GetComponent<Renderer>().enabled = false;
-				tempGO.GetComponent<Animation>().Play("Take 001");
+				GameObject overTank = (GameObject)Instantiate(tankOver,mTransform.position,mTransform.rotation);
+				mTransform.FindChild("Tank_Boss").GetComponent<Renderer>().enabled = false;
+				overTank.GetComponent<Animation>().Play("Take 001");
 				sc.enemyNumNowInThisWave--;		
 				sc.CheckLevelUp();
-				Destroy(tempGO,1.5f);
+				Destroy(overTank,1.5f);
 				Destroy (gameObject,2);
 			} else {
 				if(enemyRotateSpeed > 0) {
