@@ -24,8 +24,8 @@ public class SceneControl : MonoBehaviour
     private Vector2[] poss;
     private int missalAddNum;
     private int lifeAddNum;
-    private int r1;
-    private int r2;
+    private int lifeAddRoll;
+    private int missalAddRoll;
     private int remainNum=-1;
     private bool isLoadTankNum=true;
     ButtonFireDismissial missalControl;
@@ -111,14 +111,14 @@ public class SceneControl : MonoBehaviour
                 float thisX = mTransform.position.x;
                 float thisZ = mTransform.position.z;
                 float thisY = mTransform.position.y;
-                bool PosIsOk = false;
+                bool isTooNear = false;
                 while (true)
                 {
                     angel = 5 * Mathf.Deg2Rad * Random.Range(0, 72);
                     float newX = thisX + Mathf.Cos(angel) * dis;
                     float newZ = thisZ + Mathf.Sin(angel) * dis;
                     if (!PositiionIsOk(newX, newZ)) continue;
-                    PosIsOk = false;
+                    isTooNear = false;
                     GameObject[] enemys = GameObject.FindGameObjectsWithTag("Enemy");
                     Vector2 pos3;
                     for (int j = 0; j < enemys.Length; j++)
@@ -126,21 +126,21 @@ public class SceneControl : MonoBehaviour
                         pos3 = new Vector2(enemys[j].transform.position.x, enemys[j].transform.position.z);
                         if (Vector2.Distance(new Vector2(newX, newZ), pos3) < 11)
                         {
-                            PosIsOk = true;
+                            isTooNear = true;
                             break;
                         }
                     }
-                    if (PosIsOk) continue;
+                    if (isTooNear) continue;
                     rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
                     missalAddNum = 0;
                     lifeAddNum = 0;
-                    r1 = Random.Range(1, 101);
-                    r2 = Random.Range(1, 101);
-                    if (r1 < 30)
+                    lifeAddRoll = Random.Range(1, 101);
+                    missalAddRoll = Random.Range(1, 101);
+                    if (lifeAddRoll < 30)
                     {
                         lifeAddNum = 1;
                     }
-                    if (missalControl.isUnclocked&&r2 < 30)
+                    if (missalControl.isUnclocked&&missalAddRoll < 30)
                     {
                         missalAddNum = 2;
                     }
@@ -301,7 +301,7 @@ public class SceneControl : MonoBehaviour
             float thisX = mTransform.position.x;
             float thisZ = mTransform.position.z;
             Vector2 pos2;
-            bool PosIsOk = false;
+            bool isTooNear = false;
             int num = 0;
             while (tankNum > 0)
             {
@@ -310,67 +310,67 @@ public class SceneControl : MonoBehaviour
                 float newX = thisX + Mathf.Cos(angel) * dis;
                 float newZ = thisZ + Mathf.Sin(angel) * dis;
                 if (!PositiionIsOk(newX, newZ)) continue;
-                PosIsOk = false;
+                isTooNear = false;
                 pos2 = new Vector2(newX, newZ);
                 for (int j = 0; j < num; j++)
                 {
-                    if (Vector2.Distance(pos2, poss[j]) < 11) PosIsOk = true;
+                    if (Vector2.Distance(pos2, poss[j]) < 11) isTooNear = true;
                 }
-                if (PosIsOk) continue;
+                if (isTooNear) continue;
                 poss[num++] = pos2;
                 rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
                 missalAddNum = 0;
                 lifeAddNum = 0;
-                r1 = Random.Range(1, 101);
-                r2 = Random.Range(1, 101);
+                lifeAddRoll = Random.Range(1, 101);
+                missalAddRoll = Random.Range(1, 101);
                 switch (wave1)
                 {
                     case 4:
-                        if (r1 < 26)
+                        if (lifeAddRoll < 26)
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r2 < 21)
+                        if (missalControl.isUnclocked && missalAddRoll < 21)
                         {
                             missalAddNum = 1;
                         }
                         break;
                     case 5:
-                        if (r1 < 26)
+                        if (lifeAddRoll < 26)
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r2 < 21)
+                        if (missalControl.isUnclocked && missalAddRoll < 21)
                         {
                             missalAddNum =1 ;
                         }
                         break;
                     case 6:
-                        if (r1 < 26)
+                        if (lifeAddRoll < 26)
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r2 < 21)
+                        if (missalControl.isUnclocked && missalAddRoll < 21)
                         {
                             missalAddNum = 1;
                         }
                         break;
                     case 7:
-                        if (r1 < 26)
+                        if (lifeAddRoll < 26)
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r2 < 21)
+                        if (missalControl.isUnclocked && missalAddRoll < 21)
                         {
                             missalAddNum = 2;
                         }
                         break;
                     case 8:
-                        if (r1 < 26)
+                        if (lifeAddRoll < 26)
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r2 < 21)
+                        if (missalControl.isUnclocked && missalAddRoll < 21)
                         {
                             missalAddNum = 2;
                         }
@@ -408,7 +408,7 @@ public class SceneControl : MonoBehaviour
             float thisZ = mTransform.position.z;
             float thisY = mTransform.position.y;
             Vector2 pos2;
-            bool PosIsOk = false;
+            bool isTooNear = false;
             int num = 0;
             while (tankNum > 0)
             {
@@ -417,97 +417,97 @@ public class SceneControl : MonoBehaviour
                 float newX = thisX + Mathf.Cos(angel) * dis;
                 float newZ = thisZ + Mathf.Sin(angel) * dis;
                 if (!PositiionIsOk(newX, newZ)) continue;
-                PosIsOk = false;
+                isTooNear = false;
                 pos2 = new Vector2(newX, newZ);
                 for (int j = 0; j < num; j++)
                 {
-                    if (Vector2.Distance(pos2, poss[j]) < 11) PosIsOk = true;
+                    if (Vector2.Distance(pos2, poss[j]) < 11) isTooNear = true;
                 }
-                if (PosIsOk) continue;
+                if (isTooNear) continue;
                 poss[num++] = pos2;
                 rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
                 missalAddNum = 0;
                 lifeAddNum = 0;
-                r1 = Random.Range(1, 101);
-                r2 = Random.Range(1, 101);
+                lifeAddRoll = Random.Range(1, 101);
+                missalAddRoll = Random.Range(1, 101);
                 switch (wave1)
                 {
                     case 1:
-                        if (r1 < 34)
+                        if (lifeAddRoll < 34)
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r2 < 21)
+                        if (missalControl.isUnclocked && missalAddRoll < 21)
                         {
                             missalAddNum = 1;
                         }
                         break;
                     case 2:
-                        if (r1 < 34)
+                        if (lifeAddRoll < 34)
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r2 < 21)
+                        if (missalControl.isUnclocked && missalAddRoll < 21)
                         {
                             missalAddNum = 1;
                         }
                         break;
                     case 3:
-                        if (r1 < 34)
+                        if (lifeAddRoll < 34)
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r2 < 21)
+                        if (missalControl.isUnclocked && missalAddRoll < 21)
                         {
                             missalAddNum = 1;
                         }
                         break;
                     case 4:
-                        if (r1 < 34)
+                        if (lifeAddRoll < 34)
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r2 < 26)
+                        if (missalControl.isUnclocked && missalAddRoll < 26)
                         {
                             missalAddNum = 2;
                         }
                         break;
                     case 5:
-                        if (r1 < 34)
+                        if (lifeAddRoll < 34)
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r2 < 26)
+                        if (missalControl.isUnclocked && missalAddRoll < 26)
                         {
                             missalAddNum = 1;
                         }
                         break;
                     case 6:
-                        if (r1 < 34)
+                        if (lifeAddRoll < 34)
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r2 < 26)
+                        if (missalControl.isUnclocked && missalAddRoll < 26)
                         {
                             missalAddNum = 1;
                         }
                         break;
                     case 7:
-                        if (r1 < 34)
+                        if (lifeAddRoll < 34)
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r2 < 26)
+                        if (missalControl.isUnclocked && missalAddRoll < 26)
                         {
                             missalAddNum = 2;
                         }
                         break;
                     case 8:
-                        if (r1 < 34)
+                        if (lifeAddRoll < 34)
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r2 < 26)
+                        if (missalControl.isUnclocked && missalAddRoll < 26)
                         {
                             missalAddNum = 2;
                         }
@@ -562,7 +562,7 @@ public class SceneControl : MonoBehaviour
             float thisZ = mTransform.position.z;
             float thisY = mTransform.position.y;
             Vector2 pos2;
-            bool PosIsOk = false;
+            bool isTooNear = false;
             int num = 0;
             while (tankNum > 0)
             {
@@ -571,97 +571,97 @@ public class SceneControl : MonoBehaviour
                 float newX = thisX + Mathf.Cos(angel) * dis;
                 float newZ = thisZ + Mathf.Sin(angel) * dis;
                 if (!PositiionIsOk(newX, newZ)) continue;
-                PosIsOk = false;
+                isTooNear = false;
                 pos2 = new Vector2(newX, newZ);
                 for (int j = 0; j < num; j++)
                 {
-                    if (Vector2.Distance(pos2, poss[j]) < 11) PosIsOk = true;
+                    if (Vector2.Distance(pos2, poss[j]) < 11) isTooNear = true;
                 }
-                if (PosIsOk) continue;
+                if (isTooNear) continue;
                 poss[num++] = pos2;
                 rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
                 missalAddNum = 0;
                 lifeAddNum = 0;
-                r1 = Random.Range(1, 101);
-                r2 = Random.Range(1, 101);
+                lifeAddRoll = Random.Range(1, 101);
+                missalAddRoll = Random.Range(1, 101);
                 switch (wave1)
                 {
                     case 1:
-                        if (r1 < 40)
+                        if (lifeAddRoll < 40)
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r2 < 21)
+                        if (missalControl.isUnclocked && missalAddRoll < 21)
                         {
                             missalAddNum = 1;
                         }
                         break;
                     case 2:
-                        if (r1 < 40)
+                        if (lifeAddRoll < 40)
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r2 < 21)
+                        if (missalControl.isUnclocked && missalAddRoll < 21)
                         {
                             missalAddNum = 1;
                         }
                         break;
                     case 3:
-                        if (r1 < 34)
+                        if (lifeAddRoll < 34)
                         {
                             lifeAddNum = 3;
                         }
-                        if (missalControl.isUnclocked && r2 < 21)
+                        if (missalControl.isUnclocked && missalAddRoll < 21)
                         {
                             missalAddNum = 2;
                         }
                         break;
                     case 4:
-                        if (r1 < 40)
+                        if (lifeAddRoll < 40)
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r2 < 26)
+                        if (missalControl.isUnclocked && missalAddRoll < 26)
                         {
                             missalAddNum = 2;
                         }
                         break;
                     case 5:
-                        if (r1 < 40)
+                        if (lifeAddRoll < 40)
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r2 < 26)
+                        if (missalControl.isUnclocked && missalAddRoll < 26)
                         {
                             missalAddNum = 3;
                         }
                         break;
                     case 6:
-                        if (r1 < 34)
+                        if (lifeAddRoll < 34)
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r2 < 26)
+                        if (missalControl.isUnclocked && missalAddRoll < 26)
                         {
                             missalAddNum = 1;
                         }
                         break;
                     case 7:
-                        if (r1 < 40)
+                        if (lifeAddRoll < 40)
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r2 < 26)
+                        if (missalControl.isUnclocked && missalAddRoll < 26)
                         {
                             missalAddNum = 2;
                         }
                         break;
                     case 8:
-                        if (r1 < 34)
+                        if (lifeAddRoll < 34)
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r2 < 26)
+                        if (missalControl.isUnclocked && missalAddRoll < 26)
                         {
                             missalAddNum = 2;
                         }
@@ -721,7 +721,7 @@ public class SceneControl : MonoBehaviour
             float thisZ = mTransform.position.z;
             float thisY = mTransform.position.y;
             Vector2 pos2;
-            bool PosIsOk = false;
+            bool isTooNear = false;
             int num = 0;
             while (tankNum > 0)
             {
@@ -730,97 +730,97 @@ public class SceneControl : MonoBehaviour
                 float newX = thisX + Mathf.Cos(angel) * dis;
                 float newZ = thisZ + Mathf.Sin(angel) * dis;
                 if (!PositiionIsOk(newX, newZ)) continue;
-                PosIsOk = false;
+                isTooNear = false;
                 pos2 = new Vector2(newX, newZ);
                 for (int j = 0; j < num; j++)
                 {
-                    if (Vector2.Distance(pos2, poss[j]) < 11) PosIsOk = true;
+                    if (Vector2.Distance(pos2, poss[j]) < 11) isTooNear = true;
                 }
-                if (PosIsOk) continue;
+                if (isTooNear) continue;
                 poss[num++] = pos2;
                 rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
                 missalAddNum = 0;
                 lifeAddNum = 0;
-                r1 = Random.Range(1, 101);
-                r2 = Random.Range(1, 101);
+                lifeAddRoll = Random.Range(1, 101);
+                missalAddRoll = Random.Range(1, 101);
                 switch (wave1)
                 {
                     case 1:
-                        if (r1 < 40)
+                        if (lifeAddRoll < 40)
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r2 < 21)
+                        if (missalControl.isUnclocked && missalAddRoll < 21)
                         {
                             missalAddNum = 1;
                         }
                         break;
                     case 2:
-                        if (r1 < 40)
+                        if (lifeAddRoll < 40)
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r2 < 21)
+                        if (missalControl.isUnclocked && missalAddRoll < 21)
                         {
                             missalAddNum = 1;
                         }
                         break;
                     case 3:
-                        if (r1 < 34)
+                        if (lifeAddRoll < 34)
                         {
                             lifeAddNum = 3;
                         }
-                        if (missalControl.isUnclocked && r2 < 21)
+                        if (missalControl.isUnclocked && missalAddRoll < 21)
                         {
                             missalAddNum = 2;
                         }
                         break;
                     case 4:
-                        if (r1 < 40)
+                        if (lifeAddRoll < 40)
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r2 < 26)
+                        if (missalControl.isUnclocked && missalAddRoll < 26)
                         {
                             missalAddNum = 2;
                         }
                         break;
                     case 5:
-                        if (r1 < 40)
+                        if (lifeAddRoll < 40)
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r2 < 26)
+                        if (missalControl.isUnclocked && missalAddRoll < 26)
                         {
                             missalAddNum = 3;
                         }
                         break;
                     case 6:
-                        if (r1 < 34)
+                        if (lifeAddRoll < 34)
                         {
                             lifeAddNum = 1;
                         }
-                        if (missalControl.isUnclocked && r2 < 26)
+                        if (missalControl.isUnclocked && missalAddRoll < 26)
                         {
                             missalAddNum = 1;
                         }
                         break;
                     case 7:
-                        if (r1 < 40)
+                        if (lifeAddRoll < 40)
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r2 < 26)
+                        if (missalControl.isUnclocked && missalAddRoll < 26)
                         {
                             missalAddNum = 2;
                         }
                         break;
                     case 8:
-                        if (r1 < 34)
+                        if (lifeAddRoll < 34)
                         {
                             lifeAddNum = 2;
                         }
-                        if (missalControl.isUnclocked && r2 < 26)
+                        if (missalControl.isUnclocked && missalAddRoll < 26)
                         {
                             missalAddNum = 2;
                         }
@@ -862,7 +862,7 @@ public class SceneControl : MonoBehaviour
             float thisZ = mTransform.position.z;
             float thisY = mTransform.position.y;
             Vector2 pos2;
-            bool PosIsOk = false;
+            bool isTooNear = false;
             int num = 0;
             while (tankNum > 0)
             {
@@ -871,24 +871,24 @@ public class SceneControl : MonoBehaviour
                 float newX = thisX + Mathf.Cos(angel) * dis;
                 float newZ = thisZ + Mathf.Sin(angel) * dis;
                 if (!PositiionIsOk(newX, newZ)) continue;
-                PosIsOk = false;
+                isTooNear = false;
                 pos2 = new Vector2(newX, newZ);
                 for (int j = 0; j < num; j++)
                 {
-                    if (Vector2.Distance(pos2, poss[j]) < 11) PosIsOk = true;
+                    if (Vector2.Distance(pos2, poss[j]) < 11) isTooNear = true;
                 }
-                if (PosIsOk) continue;
+                if (isTooNear) continue;
                 poss[num++] = pos2;
                 rotation1 = rotation1 * Quaternion.Euler(0, Random.Range(0, 36) * 10, 0);
                 missalAddNum = 0;
                 lifeAddNum = 0;
-                r1 = Random.Range(1, 101);
-                r2 = Random.Range(1, 101);
-                if (r1 < 40)
+                lifeAddRoll = Random.Range(1, 101);
+                missalAddRoll = Random.Range(1, 101);
+                if (lifeAddRoll < 40)
                 {
                     lifeAddNum = 2;
                 }
-                if (missalControl.isUnclocked && r2 < 30)
+                if (missalControl.isUnclocked && missalAddRoll < 30)
                 {
                     missalAddNum = 2;
                 }
