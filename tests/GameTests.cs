@@ -1,4 +1,4 @@
-// Jobs 11 to 27 of the design: a game in "Tank War".
+// A game in "Tank War": from its start to game over, saving and loading.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 1 to 10 of the design: the welcome screen and the menu.
+// The welcome screen and the menu.
 using UnityEngine;
 using Xunit;
 

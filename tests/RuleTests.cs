@@ -1,4 +1,4 @@
-// The rules the jobs rest on: thresholds, limits and the branches where a fault could hide.
+// The rules the game rests on: thresholds, limits and the branches where a fault could hide.
 using System.Linq;
 using UnityEngine;
 using Xunit;
